@@ -31,13 +31,13 @@ namespace NTFMaster.Frame
         public static byte[] GenerateReadFRom(byte slaveAddress, ushort startAddress, ushort byteLength, out ushort responseLength)
         {
             // A read reply carries 6 header bytes and 2 CRC bytes around the data, so 16 data
-            // bytes mean a 24-byte reply. The sum is cast to ushort, so a byteLength above 65527
-            // wraps to a small value and passes the 251-byte check below.
+            // bytes mean a 24-byte reply. The check below adds before any cast, so no byteLength
+            // wraps past it.
             responseLength = (ushort)(byteLength + 8);
 
             // 251 bytes is the largest frame this link accepts; the check runs before any frame is
             // built, so nothing is sent when it fails.
-            if (responseLength > 251) throw new NTFApplicationException($"通信可能な長さは251byte以下ですが{responseLength}byteのレスポンスを受けようとしました");
+            if (byteLength + 8 > 251) throw new NTFApplicationException($"通信可能な長さは251byte以下ですが{byteLength + 8}byteのレスポンスを受けようとしました");
 
             return GenerateReadBytes(slaveAddress, 0x42, startAddress, byteLength);
         }
@@ -70,7 +70,7 @@ namespace NTFMaster.Frame
         {
             responseLength = (ushort)(byteLength + 8);
 
-            if (responseLength > 251) throw new NTFApplicationException($"通信可能な長さは251byte以下ですが{responseLength}byteのレスポンスを受けようとしました");
+            if (byteLength + 8 > 251) throw new NTFApplicationException($"通信可能な長さは251byte以下ですが{byteLength + 8}byteのレスポンスを受けようとしました");
 
             // Same layout as the working-memory read; only the function code 0x43 selects flash
             // memory.
@@ -96,7 +96,7 @@ namespace NTFMaster.Frame
         {
             responseLength = (ushort)(byteLength + 8);
 
-            if (responseLength > 251) throw new NTFApplicationException($"通信可能な長さは251byte以下ですが{responseLength}byteのレスポンスを受けようとしました");
+            if (byteLength + 8 > 251) throw new NTFApplicationException($"通信可能な長さは251byte以下ですが{byteLength + 8}byteのレスポンスを受けようとしました");
 
             // Function code 0x44 selects factory memory; the layout and the 251-byte limit are the
             // same as the other reads.
@@ -122,7 +122,7 @@ namespace NTFMaster.Frame
         {
             responseLength = (ushort)(byteLength + 8);
 
-            if (responseLength > 251) throw new NTFApplicationException($"通信可能な長さは251byte以下ですが{responseLength}byteのレスポンスを受けようとしました");
+            if (byteLength + 8 > 251) throw new NTFApplicationException($"通信可能な長さは251byte以下ですが{byteLength + 8}byteのレスポンスを受けようとしました");
 
             // Function code 0x52 selects runtime memory.
             return GenerateReadBytes(slaveAddress, 0x52, startAddress, byteLength);

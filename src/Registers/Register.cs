@@ -24,8 +24,7 @@ namespace NTFMaster.Registers
 		public Register(Type type, ushort address, ushort arrayLength = 1)
 		{
             registerBaseInfo = new RegisterArrangement(type, address, arrayLength);
-			// The buffer size is fixed by the arrangement. Parse for char[] can later replace it
-			// with one of a different length.
+			// The buffer size is fixed by the arrangement.
 			byteValues = new byte[byteLength];
 		}
 
@@ -311,9 +310,10 @@ namespace NTFMaster.Registers
 		{
             if (type == typeof(char[]))
             {
-                // This replaces the buffer, so its length follows the string and not the register
-                // width. Text that is too long or too short changes byteLength consistency.
-                byteValues = System.Text.Encoding.ASCII.GetBytes(str);
+                // The text fills the register's own width: its bytes first, zeros after them, cut
+                // at the width when it is longer.
+                byteValues = new byte[byteLength];
+                SetByteValues(System.Text.Encoding.ASCII.GetBytes(str));
                 return;
             }
             

@@ -22,7 +22,7 @@ namespace NTFMaster.Registers
         /// For arrays, type is the array type and arrayLength is the element count. For scalars,
         /// arrayLength is 1.
         /// </summary>
-        public RegisterArrangement(Type type, ushort address, ushort arrayLength = 1)
+        public RegisterArrangement(Type type, ushort address = 0, ushort arrayLength = 1)
         {
             this.type = type;
             this.address = address;
@@ -61,7 +61,7 @@ namespace NTFMaster.Registers
 
             {typeof(float),sizeof(float)},
             {typeof(int),sizeof(int)},
-            {typeof(uint),2},
+            {typeof(uint),sizeof(uint)},
             {typeof(ushort),sizeof(ushort)},
             {typeof(short),sizeof(short)},
             {typeof(byte),sizeof(byte)},
