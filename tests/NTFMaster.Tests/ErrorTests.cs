@@ -62,7 +62,8 @@ namespace NTFMaster.Tests
         [Fact]
         public void OverLimitReadOrWriteIsRefused()
         {
-            Assert.Equal(251, RequestGenerator.GenerateReadFRom(0x55, (ushort)0, 243, out ushort len).Length + len - 10);
+            RequestGenerator.GenerateReadFRom(0x55, (ushort)0, 243, out ushort len);
+            Assert.Equal(251, len);
             Assert.Throws<NTFApplicationException>(() => RequestGenerator.GenerateReadFRom(0x55, (ushort)0, 244, out len));
             Assert.Throws<NTFApplicationException>(() => RequestGenerator.GenerateReadFRom(0x55, FRomRegisterName.SERIAL_NO, 60, out len));
 
