@@ -104,7 +104,7 @@ namespace NTFMaster.Registers
 				}
                 else if (typeof(T) == typeof(byte) || typeof(T) == typeof(byte[]) || typeof(T) == typeof(char) || typeof(T) == typeof(char[]))
 				{
-					tmpByteValues[0] = (byte)tmpData;
+					tmpByteValues[0] = Convert.ToByte(tmpData);
 				}
                 tmpByteValues = tmpByteValues.ToArray();
 				// Elements past the end of the buffer are not written.

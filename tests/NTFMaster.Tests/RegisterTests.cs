@@ -29,6 +29,13 @@ namespace NTFMaster.Tests
             text.Parse("SERIAL000001");
             Assert.Equal("SERIAL000001", text.ToString());
             Assert.Equal((double)'S', text.GetValues()[0]);
+
+            var cust = FRomRegisters.GenerateRegister(FRomRegisterName.CUST_ID);
+            cust.SetValue("CUST-7".ToCharArray());
+            Assert.Equal("43-55-53-54-2D-37-00-00-00-00-00-00", BitConverter.ToString(cust.byteValues));
+            var c = new Register(typeof(char), 0);
+            c.SetValue('Q');
+            Assert.Equal('Q', c.GetValue<char>());
         }
 
         [Fact]
