@@ -56,7 +56,7 @@ namespace NTFMaster.Tests
         public void FailedStatusThrows()
         {
             byte[] req = RequestGenerator.GenerateCopyDispoToEEPROM(0x55, out _);
-            Assert.Throws<NTFApplicationException>(() => ResponseParser.ParseCopyDispoToEEPROM(req, WithCrc(req.Take(6).Concat(new byte[] { 1 }).ToArray()), 0x55));
+            Assert.Throws<NTFApplicationException>(() => ResponseParser.ParseCopyDispoToEEPROM(req, CommandReply(req, 1), 0x55));
         }
 
         [Fact]

@@ -29,7 +29,7 @@ namespace NTFMaster.Tests
         }
 
         // Command reply: the request's first six bytes echoed, then the status or value.
-        private static byte[] CommandReply(byte[] req, byte value)
+        internal static byte[] CommandReply(byte[] req, byte value)
         {
             return WithCrc(req.Take(6).Concat(new[] { value }).ToArray());
         }
