@@ -296,15 +296,15 @@ namespace NTFMaster.Registers
 			}
 			else
 			{ 
-				ret = string.Join(", ", GetValues().Select(v => v.ToString()));
+				ret = string.Join(", ", GetValues().Select(v => v.ToString(System.Globalization.CultureInfo.InvariantCulture)));
 			}
 
 			return ret;
 		}
 
 		/// <summary>
-		/// Reverses ToString. Numbers are parsed with the current culture, so a decimal comma
-		/// conflicts with the ',' separator.
+		/// Reverses ToString. Numbers are written and parsed with the invariant culture, so a decimal
+		/// point never conflicts with the ',' separator.
 		/// </summary>
 		public void Parse(string str)
 		{
@@ -317,7 +317,7 @@ namespace NTFMaster.Registers
                 return;
             }
             
-            double[] convArray = str.Replace(" ", "").Split(',').Select(s => double.Parse(s)).ToArray();
+            double[] convArray = str.Replace(" ", "").Split(',').Select(s => double.Parse(s, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
             
             SetValue(convArray);
 		}
