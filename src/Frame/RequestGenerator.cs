@@ -33,13 +33,13 @@ namespace NTFMaster.Frame
             // A read reply carries 6 header bytes and 2 CRC bytes around the data, so 16 data
             // bytes mean a 24-byte reply. The check below adds before any cast, so no byteLength
             // wraps past it.
-            responseLength = (ushort)(byteLength + 8);
+            responseLength = (ushort)(byteLength + NTFConstants.RESPONSE_LENGTH_BASE);
 
             // 251 bytes is the largest frame this link accepts; the check runs before any frame is
             // built, so nothing is sent when it fails.
-            if (byteLength + 8 > 251) throw new NTFApplicationException($"通信可能な長さは251byte以下ですが{byteLength + 8}byteのレスポンスを受けようとしました");
+            if (byteLength + NTFConstants.RESPONSE_LENGTH_BASE > 251) throw new NTFApplicationException($"通信可能な長さは251byte以下ですが{byteLength + NTFConstants.RESPONSE_LENGTH_BASE}byteのレスポンスを受けようとしました");
 
-            return GenerateReadBytes(slaveAddress, 0x42, startAddress, byteLength);
+            return GenerateReadBytes(slaveAddress, NTFConstants.FC_READ_FROMS, startAddress, byteLength);
         }
 
         /// <summary>
@@ -57,24 +57,24 @@ namespace NTFMaster.Frame
 
             // Example: three registers of 2, 4 and 2 bytes give 8 data bytes and a 16-byte
             // expected reply.
-            responseLength = (ushort)(byteLength + 8);
+            responseLength = (ushort)(byteLength + NTFConstants.RESPONSE_LENGTH_BASE);
 
             if (responseLength > 251) throw new NTFApplicationException($"通信可能な長さは251byte以下ですが{responseLength}byteのレスポンスを受けようとしました");
 
-            return GenerateReadBytes(slaveAddress, 0x42, address, byteLength);
+            return GenerateReadBytes(slaveAddress, NTFConstants.FC_READ_FROMS, address, byteLength);
         }
 
         //---------------------------------
 
         public static byte[] GenerateReadFRomInFlash(byte slaveAddress, ushort startAddress, ushort byteLength, out ushort responseLength)
         {
-            responseLength = (ushort)(byteLength + 8);
+            responseLength = (ushort)(byteLength + NTFConstants.RESPONSE_LENGTH_BASE);
 
-            if (byteLength + 8 > 251) throw new NTFApplicationException($"通信可能な長さは251byte以下ですが{byteLength + 8}byteのレスポンスを受けようとしました");
+            if (byteLength + NTFConstants.RESPONSE_LENGTH_BASE > 251) throw new NTFApplicationException($"通信可能な長さは251byte以下ですが{byteLength + NTFConstants.RESPONSE_LENGTH_BASE}byteのレスポンスを受けようとしました");
 
             // Same layout as the working-memory read; only the function code 0x43 selects flash
             // memory.
-            return GenerateReadBytes(slaveAddress, 0x43, startAddress, byteLength);
+            return GenerateReadBytes(slaveAddress, NTFConstants.FC_READ_FROMS_IN_FLASH, startAddress, byteLength);
         }
 
         public static byte[] GenerateReadFRomInFlash(byte slaveAddress, FRomRegisterName startRegisterName, ushort registerCount, out ushort responseLength)
@@ -83,24 +83,24 @@ namespace NTFMaster.Frame
             ushort byteLength = 0;
             for (int index = 0; index < registerCount; index++) byteLength += NTFConstants.FRomMap[(int)startRegisterName + index].byteLength;
 
-            responseLength = (ushort)(byteLength + 8);
+            responseLength = (ushort)(byteLength + NTFConstants.RESPONSE_LENGTH_BASE);
 
             if (responseLength > 251) throw new NTFApplicationException($"通信可能な長さは251byte以下ですが{responseLength}byteのレスポンスを受けようとしました");
 
-            return GenerateReadBytes(slaveAddress, 0x43, address, byteLength);
+            return GenerateReadBytes(slaveAddress, NTFConstants.FC_READ_FROMS_IN_FLASH, address, byteLength);
         }
 
         //---------------------------------
 
         public static byte[] GenerateReadFRomInDefault(byte slaveAddress, ushort startAddress, ushort byteLength, out ushort responseLength)
         {
-            responseLength = (ushort)(byteLength + 8);
+            responseLength = (ushort)(byteLength + NTFConstants.RESPONSE_LENGTH_BASE);
 
-            if (byteLength + 8 > 251) throw new NTFApplicationException($"通信可能な長さは251byte以下ですが{byteLength + 8}byteのレスポンスを受けようとしました");
+            if (byteLength + NTFConstants.RESPONSE_LENGTH_BASE > 251) throw new NTFApplicationException($"通信可能な長さは251byte以下ですが{byteLength + NTFConstants.RESPONSE_LENGTH_BASE}byteのレスポンスを受けようとしました");
 
             // Function code 0x44 selects factory memory; the layout and the 251-byte limit are the
             // same as the other reads.
-            return GenerateReadBytes(slaveAddress, 0x44, startAddress, byteLength);
+            return GenerateReadBytes(slaveAddress, NTFConstants.FC_READ_FROMS_IN_DEFAULT, startAddress, byteLength);
         }
 
         public static byte[] GenerateReadFRomInDefault(byte slaveAddress, FRomRegisterName startRegisterName, ushort registerCount, out ushort responseLength)
@@ -109,23 +109,23 @@ namespace NTFMaster.Frame
             ushort byteLength = 0;
             for (int index = 0; index < registerCount; index++) byteLength += NTFConstants.FRomMap[(int)startRegisterName + index].byteLength;
 
-            responseLength = (ushort)(byteLength + 8);
+            responseLength = (ushort)(byteLength + NTFConstants.RESPONSE_LENGTH_BASE);
 
             if (responseLength > 251) throw new NTFApplicationException($"通信可能な長さは251byte以下ですが{responseLength}byteのレスポンスを受けようとしました");
 
-            return GenerateReadBytes(slaveAddress, 0x44, address, byteLength);
+            return GenerateReadBytes(slaveAddress, NTFConstants.FC_READ_FROMS_IN_DEFAULT, address, byteLength);
         }
 
         //---------------------------------
 
         public static byte[] GenerateReadSRam(byte slaveAddress, ushort startAddress, ushort byteLength, out ushort responseLength)
         {
-            responseLength = (ushort)(byteLength + 8);
+            responseLength = (ushort)(byteLength + NTFConstants.RESPONSE_LENGTH_BASE);
 
-            if (byteLength + 8 > 251) throw new NTFApplicationException($"通信可能な長さは251byte以下ですが{byteLength + 8}byteのレスポンスを受けようとしました");
+            if (byteLength + NTFConstants.RESPONSE_LENGTH_BASE > 251) throw new NTFApplicationException($"通信可能な長さは251byte以下ですが{byteLength + NTFConstants.RESPONSE_LENGTH_BASE}byteのレスポンスを受けようとしました");
 
             // Function code 0x52 selects runtime memory.
-            return GenerateReadBytes(slaveAddress, 0x52, startAddress, byteLength);
+            return GenerateReadBytes(slaveAddress, NTFConstants.FC_READ_SRAMS, startAddress, byteLength);
         }
 
         public static byte[] GenerateReadSRam(byte slaveAddress, SRamRegisterName startRegisterName, ushort registerCount, out ushort responseLength)
@@ -135,11 +135,11 @@ namespace NTFMaster.Frame
             // Sums widths from SRamMap, so registerCount must not run past the end of that map.
             for (int index = 0; index < registerCount; index++) byteLength += NTFConstants.SRamMap[(int)startRegisterName + index].byteLength;
 
-            responseLength = (ushort)(byteLength + 8);
+            responseLength = (ushort)(byteLength + NTFConstants.RESPONSE_LENGTH_BASE);
 
             if (responseLength > 251) throw new NTFApplicationException($"通信可能な長さは251byte以下ですが{responseLength}byteのレスポンスを受けようとしました");
 
-            return GenerateReadBytes(slaveAddress, 0x52, address, byteLength);
+            return GenerateReadBytes(slaveAddress, NTFConstants.FC_READ_SRAMS, address, byteLength);
         }
 
         //-------------------------
@@ -177,18 +177,18 @@ namespace NTFMaster.Frame
         {
             // Reply is 6 bytes plus 3 spare; the caller reads up to 9 bytes rather than an exact
             // count.
-            responseLength = 9; // slaveAddress 1byte + funcCode 1byte + subFuncCode 1byte + returnValue 1byte + crc 2bytes + 余裕3
+            responseLength = NTFConstants.RESPONSE_LENGTH_COMMON; // slaveAddress 1byte + funcCode 1byte + subFuncCode 1byte + returnValue 1byte + crc 2bytes + 余裕3
 
-            return GenerateWriteBytes(slaveAddress, 0x41, startAddress, values);
+            return GenerateWriteBytes(slaveAddress, NTFConstants.FC_WRITE_FROMS, startAddress, values);
         }
 
         //--
 
         public static byte[] GenerateWriteSRam(byte slaveAddress, ushort startAddress, byte[] values, out ushort responseLength)
         {
-            responseLength = 9; // slaveAddress 1byte + funcCode 1byte + subFuncCode 1byte + returnValue 1byte + crc 2bytes + 余裕3
+            responseLength = NTFConstants.RESPONSE_LENGTH_COMMON; // slaveAddress 1byte + funcCode 1byte + subFuncCode 1byte + returnValue 1byte + crc 2bytes + 余裕3
 
-            return GenerateWriteBytes(slaveAddress, 0x51, startAddress, values);
+            return GenerateWriteBytes(slaveAddress, NTFConstants.FC_WRITE_SRAMS, startAddress, values);
         }
 
         //-------------------------
@@ -205,9 +205,9 @@ namespace NTFMaster.Frame
             // hold its encoded value.
             for (int i = 0; i < count; i++) bytesList.AddRange(fromRegistersList[i].byteValues);
 
-            responseLength = 9; // slaveAddress 1byte + funcCode 1byte + subFuncCode 1byte + returnValue 1byte + crc 2bytes + 余裕3
+            responseLength = NTFConstants.RESPONSE_LENGTH_COMMON; // slaveAddress 1byte + funcCode 1byte + subFuncCode 1byte + returnValue 1byte + crc 2bytes + 余裕3
 
-            return GenerateWriteBytes(slaveAddress, 0x41, startAddress, bytesList.ToArray());
+            return GenerateWriteBytes(slaveAddress, NTFConstants.FC_WRITE_FROMS, startAddress, bytesList.ToArray());
         }
 
         //--
@@ -220,9 +220,9 @@ namespace NTFMaster.Frame
             int count = sramRegistersList.Count;
             for (int i = 0; i < count; i++) bytesList.AddRange(sramRegistersList[i].byteValues);
 
-            responseLength = 9; // slaveAddress 1byte + funcCode 1byte + subFuncCode 1byte + returnValue 1byte + crc 2bytes + 余裕3
+            responseLength = NTFConstants.RESPONSE_LENGTH_COMMON; // slaveAddress 1byte + funcCode 1byte + subFuncCode 1byte + returnValue 1byte + crc 2bytes + 余裕3
 
-            return GenerateWriteBytes(slaveAddress, 0x51, startAddress, bytesList.ToArray());
+            return GenerateWriteBytes(slaveAddress, NTFConstants.FC_WRITE_SRAMS, startAddress, bytesList.ToArray());
         }
 
         //-------------------------
@@ -246,14 +246,14 @@ namespace NTFMaster.Frame
         {
             // Gives no response length, unlike most commands, so the caller has to size the reply
             // itself.
-            return GenerateCommandFrame(slaveAddress, 0x61, 0x55, 1);
+            return GenerateCommandFrame(slaveAddress, NTFConstants.FC_WRITE_COMMAND, NTFConstants.SUB_FC_FROMS_COPY_TO_FLASH, 1);
         }
 
         //-------------------------
 
         public static byte[] GenerateCopyFRomToDefault(byte slaveAddress)
         {
-            return GenerateCommandFrame(slaveAddress, 0x61, 0x54, 1);
+            return GenerateCommandFrame(slaveAddress, NTFConstants.FC_WRITE_COMMAND, NTFConstants.SUB_FC_FROMS_COPY_TO_DEFAULT, 1);
         }
 
         //-------------------------
@@ -262,22 +262,22 @@ namespace NTFMaster.Frame
         {
             // Copy commands share function 0x61 with a fixed value of 1; only the sub code picks
             // the operation.
-            responseLength = 9; // slaveAddress 1byte + funcCode 1byte + subFuncCode 1byte + returnValue 1byte + crc 2bytes + 余裕3
+            responseLength = NTFConstants.RESPONSE_LENGTH_COMMON; // slaveAddress 1byte + funcCode 1byte + subFuncCode 1byte + returnValue 1byte + crc 2bytes + 余裕3
 
-            return GenerateCommandFrame(slaveAddress, 0x61, 0x53, 1);
+            return GenerateCommandFrame(slaveAddress, NTFConstants.FC_WRITE_COMMAND, NTFConstants.SUB_FC_FROMS_COPY_FROM_DEFAULT, 1);
         }
 
         //-------------------------
 
         public static void GetNtfLogResponseLength(out ushort responseLength)
         {
-            ushort byteLenrength = 0;
+            ushort byteLength = 0;
             // Sums the width of every log register, assuming NtfLogMap holds one entry per
             // NTFLogRegisterName in the same order.
-            for (int index = 0; index < Enum.GetNames(typeof(NTFLogRegisterName)).Length; index++) byteLenrength += NTFConstants.NtfLogMap[index].byteLength;
+            for (int index = 0; index < Enum.GetNames(typeof(NTFLogRegisterName)).Length; index++) byteLength += NTFConstants.NtfLogMap[index].byteLength;
 
             // The log reply has the same 8 bytes of framing as a memory read.
-            responseLength = (ushort)(byteLenrength + 8);
+            responseLength = (ushort)(byteLength + NTFConstants.RESPONSE_LENGTH_BASE);
         }
 
         //-------------------------
@@ -290,12 +290,12 @@ namespace NTFMaster.Frame
             // map.
             for (int index = 0; index < registerCount; index++) byteLength += NTFConstants.DispoMap[(int)startRegisterName + index].byteLength;
 
-            responseLength = (ushort)(byteLength + 8);
+            responseLength = (ushort)(byteLength + NTFConstants.RESPONSE_LENGTH_BASE);
 
             if (responseLength > 251) throw new NTFApplicationException($"通信可能な長さは251byte以下ですが{responseLength}byteのレスポンスを受けようとしました");
 
             // Function code 0x82 reads display settings.
-            return GenerateReadBytes(slaveAddress, 0x82, address, byteLength);
+            return GenerateReadBytes(slaveAddress, NTFConstants.FC_READ_DISPO, address, byteLength);
         }
 
         //-----------------------
@@ -310,124 +310,124 @@ namespace NTFMaster.Frame
             int count = regs.Count;
             for (int i = 0; i < count; i++) bytesList.AddRange(regs[i].byteValues);
 
-            responseLength = 9; // slaveAddress 1byte + funcCode 1byte + subFuncCode 1byte + returnValue 1byte + crc 2bytes + 余裕3
+            responseLength = NTFConstants.RESPONSE_LENGTH_COMMON; // slaveAddress 1byte + funcCode 1byte + subFuncCode 1byte + returnValue 1byte + crc 2bytes + 余裕3
 
             // Function code 0x81 writes display settings; the 251-byte limit is enforced in
             // GenerateWriteBytes.
-            return GenerateWriteBytes(slaveAddress, 0x81, startAddress, bytesList.ToArray());
+            return GenerateWriteBytes(slaveAddress, NTFConstants.FC_WRITE_DISPO, startAddress, bytesList.ToArray());
         }
 
         //-------------------------
 
         public static byte[] GenerateCopyDispoToEEPROM(byte slaveAddress, out ushort responseLength)
         {
-            responseLength = 9; // slaveAddress 1byte + funcCode 1byte + subFuncCode 1byte + returnValue 1byte + crc 2bytes + 余裕3
+            responseLength = NTFConstants.RESPONSE_LENGTH_COMMON; // slaveAddress 1byte + funcCode 1byte + subFuncCode 1byte + returnValue 1byte + crc 2bytes + 余裕3
 
-            return GenerateCommandFrame(slaveAddress, 0x61, 0x56, 1);
+            return GenerateCommandFrame(slaveAddress, NTFConstants.FC_WRITE_COMMAND, NTFConstants.SUB_FC_DISPO_TO_EEPROM, 1);
         }
 
         public static byte[] GenerateCopyDispoFromEEPROM(byte slaveAddress, out ushort responseLength)
         {
-            responseLength = 9; // slaveAddress 1byte + funcCode 1byte + subFuncCode 1byte + returnValue 1byte + crc 2bytes + 余裕3
+            responseLength = NTFConstants.RESPONSE_LENGTH_COMMON; // slaveAddress 1byte + funcCode 1byte + subFuncCode 1byte + returnValue 1byte + crc 2bytes + 余裕3
 
             // Loading from EEPROM uses function 0x62 with the same sub code 0x56 as storing, so
             // the function code alone sets the direction.
-            return GenerateCommandFrame(slaveAddress, 0x62, 0x56, 1);
+            return GenerateCommandFrame(slaveAddress, NTFConstants.FC_READ_COMMAND, NTFConstants.SUB_FC_DISPO_FROM_EEPROM, 1);
         }
 
         //-------------------------
 
         public static byte[] GenerateReadDigiPot1Offset(byte slaveAddress, out ushort responseLength)
         {
-            responseLength = 9; // slaveAddress 1byte + funcCode 1byte + subFuncCode 1byte + returnValue 1byte + crc 2bytes + 余裕3
+            responseLength = NTFConstants.RESPONSE_LENGTH_COMMON; // slaveAddress 1byte + funcCode 1byte + subFuncCode 1byte + returnValue 1byte + crc 2bytes + 余裕3
 
             // Trimmer reads use function 0x62 with sub codes 1 to 4; the value byte is fixed at 1
             // and the reply carries the setting in byte 6.
-            return GenerateCommandFrame(slaveAddress, 0x62, 1, 1);
+            return GenerateCommandFrame(slaveAddress, NTFConstants.FC_READ_COMMAND, NTFConstants.SUB_FC_DIGI_POT_1_OFFSET, 1);
         }
 
         public static byte[] GenerateReadDigiPot1Span(byte slaveAddress, out ushort responseLength)
         {
-            responseLength = 9; // slaveAddress 1byte + funcCode 1byte + subFuncCode 1byte + returnValue 1byte + crc 2bytes + 余裕3
+            responseLength = NTFConstants.RESPONSE_LENGTH_COMMON; // slaveAddress 1byte + funcCode 1byte + subFuncCode 1byte + returnValue 1byte + crc 2bytes + 余裕3
 
-            return GenerateCommandFrame(slaveAddress, 0x62, 2, 1);
+            return GenerateCommandFrame(slaveAddress, NTFConstants.FC_READ_COMMAND, NTFConstants.SUB_FC_DIGI_POT_1_SPAN, 1);
         }
 
         public static byte[] GenerateReadDigiPot2Offset(byte slaveAddress, out ushort responseLength)
         {
-            responseLength = 9; // slaveAddress 1byte + funcCode 1byte + subFuncCode 1byte + returnValue 1byte + crc 2bytes + 余裕3
+            responseLength = NTFConstants.RESPONSE_LENGTH_COMMON; // slaveAddress 1byte + funcCode 1byte + subFuncCode 1byte + returnValue 1byte + crc 2bytes + 余裕3
 
-            return GenerateCommandFrame(slaveAddress, 0x62, 3, 1);
+            return GenerateCommandFrame(slaveAddress, NTFConstants.FC_READ_COMMAND, NTFConstants.SUB_FC_DIGI_POT_2_OFFSET, 1);
         }
 
         public static byte[] GenerateReadDigiPot2Span(byte slaveAddress, out ushort responseLength)
         {
-            responseLength = 9; // slaveAddress 1byte + funcCode 1byte + subFuncCode 1byte + returnValue 1byte + crc 2bytes + 余裕3
+            responseLength = NTFConstants.RESPONSE_LENGTH_COMMON; // slaveAddress 1byte + funcCode 1byte + subFuncCode 1byte + returnValue 1byte + crc 2bytes + 余裕3
 
-            return GenerateCommandFrame(slaveAddress, 0x62, 4, 1);
+            return GenerateCommandFrame(slaveAddress, NTFConstants.FC_READ_COMMAND, NTFConstants.SUB_FC_DIGI_POT_2_SPAN, 1);
         }
 
         //--
 
         public static byte[] GenerateWriteDigiPot1OffsetRAM(byte slaveAddress, Register reg, out ushort responseLength)
         {
-            responseLength = 9; // slaveAddress 1byte + funcCode 1byte + subFuncCode 1byte + returnValue 1byte + crc 2bytes + 余裕3
+            responseLength = NTFConstants.RESPONSE_LENGTH_COMMON; // slaveAddress 1byte + funcCode 1byte + subFuncCode 1byte + returnValue 1byte + crc 2bytes + 余裕3
 
             // Only the low byte of the register is sent, so the trimmer value must fit in 0 to
             // 255. Sub codes 1 to 4 write to RAM and 5 to 8 write to ROM.
-            return GenerateCommandFrame(slaveAddress, 0x61, 1, reg.GetValue<byte>());
+            return GenerateCommandFrame(slaveAddress, NTFConstants.FC_WRITE_COMMAND, NTFConstants.SUB_FC_DIGI_POT_1_OFFSET_RAM, reg.GetValue<byte>());
         }
         public static byte[] GenerateWriteDigiPot1SpanRAM(byte slaveAddress, Register reg, out ushort responseLength)
         {
-            responseLength = 9; // slaveAddress 1byte + funcCode 1byte + subFuncCode 1byte + returnValue 1byte + crc 2bytes + 余裕3
+            responseLength = NTFConstants.RESPONSE_LENGTH_COMMON; // slaveAddress 1byte + funcCode 1byte + subFuncCode 1byte + returnValue 1byte + crc 2bytes + 余裕3
 
-            return GenerateCommandFrame(slaveAddress, 0x61, 2, reg.GetValue<byte>());
+            return GenerateCommandFrame(slaveAddress, NTFConstants.FC_WRITE_COMMAND, NTFConstants.SUB_FC_DIGI_POT_1_SPAN_RAM, reg.GetValue<byte>());
         }
 
         //--
 
         public static byte[] GenerateWriteDigiPot2OffsetRAM(byte slaveAddress, Register reg, out ushort responseLength)
         {
-            responseLength = 9; // slaveAddress 1byte + funcCode 1byte + subFuncCode 1byte + returnValue 1byte + crc 2bytes + 余裕3
+            responseLength = NTFConstants.RESPONSE_LENGTH_COMMON; // slaveAddress 1byte + funcCode 1byte + subFuncCode 1byte + returnValue 1byte + crc 2bytes + 余裕3
 
-            return GenerateCommandFrame(slaveAddress, 0x61, 3, reg.GetValue<byte>());
+            return GenerateCommandFrame(slaveAddress, NTFConstants.FC_WRITE_COMMAND, NTFConstants.SUB_FC_DIGI_POT_2_OFFSET_RAM, reg.GetValue<byte>());
         }
         public static byte[] GenerateWriteDigiPot2SpanRAM(byte slaveAddress, Register reg, out ushort responseLength)
         {
-            responseLength = 9; // slaveAddress 1byte + funcCode 1byte + subFuncCode 1byte + returnValue 1byte + crc 2bytes + 余裕3
+            responseLength = NTFConstants.RESPONSE_LENGTH_COMMON; // slaveAddress 1byte + funcCode 1byte + subFuncCode 1byte + returnValue 1byte + crc 2bytes + 余裕3
 
-            return GenerateCommandFrame(slaveAddress, 0x61, 4, reg.GetValue<byte>());
+            return GenerateCommandFrame(slaveAddress, NTFConstants.FC_WRITE_COMMAND, NTFConstants.SUB_FC_DIGI_POT_2_SPAN_RAM, reg.GetValue<byte>());
         }
 
         //--
 
         public static byte[] GenerateWriteDigiPot1OffsetROM(byte slaveAddress, Register reg, out ushort responseLength)
         {
-            responseLength = 9; // slaveAddress 1byte + funcCode 1byte + subFuncCode 1byte + returnValue 1byte + crc 2bytes + 余裕3
+            responseLength = NTFConstants.RESPONSE_LENGTH_COMMON; // slaveAddress 1byte + funcCode 1byte + subFuncCode 1byte + returnValue 1byte + crc 2bytes + 余裕3
 
             // Sub codes 5 to 8 mirror 1 to 4 in the same offset and span order, but target ROM.
-            return GenerateCommandFrame(slaveAddress, 0x61, 5, reg.GetValue<byte>());
+            return GenerateCommandFrame(slaveAddress, NTFConstants.FC_WRITE_COMMAND, NTFConstants.SUB_FC_DIGI_POT_1_OFFSET_ROM, reg.GetValue<byte>());
         }
         public static byte[] GenerateWriteDigiPot1SpanROM(byte slaveAddress, Register reg, out ushort responseLength)
         {
-            responseLength = 9; // slaveAddress 1byte + funcCode 1byte + subFuncCode 1byte + returnValue 1byte + crc 2bytes + 余裕3
+            responseLength = NTFConstants.RESPONSE_LENGTH_COMMON; // slaveAddress 1byte + funcCode 1byte + subFuncCode 1byte + returnValue 1byte + crc 2bytes + 余裕3
 
-            return GenerateCommandFrame(slaveAddress, 0x61, 6, reg.GetValue<byte>());
+            return GenerateCommandFrame(slaveAddress, NTFConstants.FC_WRITE_COMMAND, NTFConstants.SUB_FC_DIGI_POT_1_SPAN_ROM, reg.GetValue<byte>());
         }
 
         //--
 
         public static byte[] GenerateWriteDigiPot2OffsetROM(byte slaveAddress, Register reg, out ushort responseLength)
         {
-            responseLength = 9; // slaveAddress 1byte + funcCode 1byte + subFuncCode 1byte + returnValue 1byte + crc 2bytes + 余裕3
+            responseLength = NTFConstants.RESPONSE_LENGTH_COMMON; // slaveAddress 1byte + funcCode 1byte + subFuncCode 1byte + returnValue 1byte + crc 2bytes + 余裕3
 
-            return GenerateCommandFrame(slaveAddress, 0x61, 7, reg.GetValue<byte>());
+            return GenerateCommandFrame(slaveAddress, NTFConstants.FC_WRITE_COMMAND, NTFConstants.SUB_FC_DIGI_POT_2_OFFSET_ROM, reg.GetValue<byte>());
         }
         public static byte[] GenerateWriteDigiPot2SpanROM(byte slaveAddress, Register reg, out ushort responseLength)
         {
-            responseLength = 9; // slaveAddress 1byte + funcCode 1byte + subFuncCode 1byte + returnValue 1byte + crc 2bytes + 余裕3
+            responseLength = NTFConstants.RESPONSE_LENGTH_COMMON; // slaveAddress 1byte + funcCode 1byte + subFuncCode 1byte + returnValue 1byte + crc 2bytes + 余裕3
 
-            return GenerateCommandFrame(slaveAddress, 0x61, 8, reg.GetValue<byte>());
+            return GenerateCommandFrame(slaveAddress, NTFConstants.FC_WRITE_COMMAND, NTFConstants.SUB_FC_DIGI_POT_2_SPAN_ROM, reg.GetValue<byte>());
         }
 
         //---
@@ -435,20 +435,20 @@ namespace NTFMaster.Frame
         public static byte[] GenerateSystemReset(byte slaveAddress)
         {
             // Gives no response length, so the caller decides whether to wait for a reply.
-            return GenerateCommandFrame(slaveAddress, 0x61, 0x59, 1);
+            return GenerateCommandFrame(slaveAddress, NTFConstants.FC_WRITE_COMMAND, NTFConstants.SUB_FC_SYSTEM_RESET, 1);
         }
 
         //--
 
         public static byte[] GenerateSetNTFTimer(byte slaveAddress, Register reg, out ushort responseLength)
         {
-            responseLength = 9; // slaveAddress 1byte + funcCode 1byte + subFuncCode 1byte + returnValue 1byte + crc 2bytes + 余裕3
+            responseLength = NTFConstants.RESPONSE_LENGTH_COMMON; // slaveAddress 1byte + funcCode 1byte + subFuncCode 1byte + returnValue 1byte + crc 2bytes + 余裕3
 
             byte value = reg.GetValue<byte>();
             // Any non-zero value is sent as 1, so the device only ever receives 0 or 1.
             if (value != 0) value = 1;
 
-            return GenerateCommandFrame(slaveAddress, 0x61, 0x70, value);
+            return GenerateCommandFrame(slaveAddress, NTFConstants.FC_WRITE_COMMAND, NTFConstants.SUB_FC_SET_NTF_TIM, value);
         }
     }
 }

@@ -38,7 +38,7 @@ namespace NTFMaster.Frame
             ModbusMaster.CRC c = ModbusMaster.CRC.Generate(resCode, 0, resCode.Length - 2);
             // A CRC mismatch throws a data-link exception with code 3, so callers can tell it
             // apart from the application errors used for header faults.
-            if ((c.Lo != resCode[resCode.Length - 2]) || (c.Hi != resCode[resCode.Length - 1])) throw new NTFDataLinkException("CRC Error", 3);
+            if ((c.Lo != resCode[resCode.Length - 2]) || (c.Hi != resCode[resCode.Length - 1])) throw new NTFDataLinkException("CRC Error", NTFDataLinkException.CRCError);
         }
 
         private static void ParseCommon(byte[] reqCode, byte[] resCode, byte slaveAddress, byte func, byte ret)
@@ -62,7 +62,7 @@ namespace NTFMaster.Frame
 
         public static Register[] ParseReadFROMsInRAM(byte[] reqCode, byte[] resCode, byte slaveAddress)
         {
-            CheckHeader(reqCode, resCode, slaveAddress, 0x42);
+            CheckHeader(reqCode, resCode, slaveAddress, NTFConstants.FC_READ_FROMS);
 
             CheckCRC(reqCode, resCode);
 
@@ -71,7 +71,7 @@ namespace NTFMaster.Frame
 
             // The length stated in bytes 4 and 5 must match the received frame exactly: 6 header
             // bytes, the data, 2 CRC bytes. Example: a count of 16 needs a 24-byte reply.
-            if (resCode.Length != byteCount + 8) throw new NTFApplicationException("illegal byte count", reqCode, resCode);
+            if (resCode.Length != byteCount + NTFConstants.RESPONSE_LENGTH_BASE) throw new NTFApplicationException("illegal byte count", reqCode, resCode);
 
             byte[] dataArray = resCode.Skip(6).Take(byteCount).ToArray();
 
@@ -109,14 +109,14 @@ namespace NTFMaster.Frame
 
         public static Register[] ParseReadFROMsInROM(byte[] reqCode, byte[] resCode, byte slaveAddress)
         {
-            CheckHeader(reqCode, resCode, slaveAddress, 0x43);
+            CheckHeader(reqCode, resCode, slaveAddress, NTFConstants.FC_READ_FROMS_IN_FLASH);
 
             CheckCRC(reqCode, resCode);
 
             ushort startAdress = NTFUtil.ToUshort(resCode[2], resCode[3]);
             ushort byteCount = NTFUtil.ToUshort(resCode[4], resCode[5]);
 
-            if (resCode.Length != byteCount + 8) throw new NTFApplicationException("illegal byte count", reqCode, resCode);
+            if (resCode.Length != byteCount + NTFConstants.RESPONSE_LENGTH_BASE) throw new NTFApplicationException("illegal byte count", reqCode, resCode);
 
             byte[] dataArray = resCode.Skip(6).Take(byteCount).ToArray();
 
@@ -145,14 +145,14 @@ namespace NTFMaster.Frame
 
         public static Register[] ParseReadFROMsInFactorySettings(byte[] reqCode, byte[] resCode, byte slaveAddress)
         {
-            CheckHeader(reqCode, resCode, slaveAddress, 0x44);
+            CheckHeader(reqCode, resCode, slaveAddress, NTFConstants.FC_READ_FROMS_IN_DEFAULT);
 
             CheckCRC(reqCode, resCode);
 
             ushort startAdress = NTFUtil.ToUshort(resCode[2], resCode[3]);
             ushort byteCount = NTFUtil.ToUshort(resCode[4], resCode[5]);
 
-            if (resCode.Length != byteCount + 8) throw new NTFApplicationException("illegal byte count", reqCode, resCode);
+            if (resCode.Length != byteCount + NTFConstants.RESPONSE_LENGTH_BASE) throw new NTFApplicationException("illegal byte count", reqCode, resCode);
 
             byte[] dataArray = resCode.Skip(6).Take(byteCount).ToArray();
 
@@ -181,14 +181,14 @@ namespace NTFMaster.Frame
 
         public static Register[] ParseReadSRAM(byte[] reqCode, byte[] resCode, byte slaveAddress)
         {
-            CheckHeader(reqCode, resCode, slaveAddress, 0x52);
+            CheckHeader(reqCode, resCode, slaveAddress, NTFConstants.FC_READ_SRAMS);
 
             CheckCRC(reqCode, resCode);
 
             ushort startAdress = NTFUtil.ToUshort(resCode[2], resCode[3]);
             ushort byteCount = NTFUtil.ToUshort(resCode[4], resCode[5]);
 
-            if (resCode.Length != byteCount + 8) throw new NTFApplicationException("illegal byte count", reqCode, resCode);
+            if (resCode.Length != byteCount + NTFConstants.RESPONSE_LENGTH_BASE) throw new NTFApplicationException("illegal byte count", reqCode, resCode);
 
             byte[] dataArray = resCode.Skip(6).Take(byteCount).ToArray();
 
@@ -219,7 +219,7 @@ namespace NTFMaster.Frame
 
         public static bool ParseWriteFROMsInRAM(byte[] reqCode, byte[] resCode, byte slaveAddress)
         {
-            CheckHeader(reqCode, resCode, slaveAddress, 0x41);
+            CheckHeader(reqCode, resCode, slaveAddress, NTFConstants.FC_WRITE_FROMS);
 
             CheckCRC(reqCode, resCode);
 
@@ -231,7 +231,7 @@ namespace NTFMaster.Frame
 
         public static bool ParseWriteSRAMs(byte[] reqCode, byte[] resCode, byte slaveAddress)
         {
-            CheckHeader(reqCode, resCode, slaveAddress, 0x51);
+            CheckHeader(reqCode, resCode, slaveAddress, NTFConstants.FC_WRITE_SRAMS);
 
             CheckCRC(reqCode, resCode);
 
@@ -251,7 +251,7 @@ namespace NTFMaster.Frame
             int startAdress = 0;
             ushort byteCount = NTFUtil.ToUshort(resCode[4], resCode[5]);
 
-            if (resCode.Length != byteCount + 8) throw new NTFApplicationException("illegal byte count", null, resCode);
+            if (resCode.Length != byteCount + NTFConstants.RESPONSE_LENGTH_BASE) throw new NTFApplicationException("illegal byte count", null, resCode);
 
             byte[] dataArray = resCode.Skip(6).Take(byteCount).ToArray();
 
@@ -281,14 +281,14 @@ namespace NTFMaster.Frame
 
         public static Register[] ParseReadDispo(byte[] reqCode, byte[] resCode, byte slaveAddress)
         {
-            CheckHeader(reqCode, resCode, slaveAddress, 0x82);
+            CheckHeader(reqCode, resCode, slaveAddress, NTFConstants.FC_READ_DISPO);
 
             CheckCRC(reqCode, resCode);
 
             ushort startAdress = NTFUtil.ToUshort(resCode[2], resCode[3]);
             ushort byteCount = NTFUtil.ToUshort(resCode[4], resCode[5]);
 
-            if (resCode.Length != byteCount + 8) throw new NTFApplicationException("illegal byte count", reqCode, resCode);
+            if (resCode.Length != byteCount + NTFConstants.RESPONSE_LENGTH_BASE) throw new NTFApplicationException("illegal byte count", reqCode, resCode);
 
             byte[] dataArray = resCode.Skip(6).Take(byteCount).ToArray();
 
@@ -316,24 +316,24 @@ namespace NTFMaster.Frame
 
         public static void ParseWriteDispo(byte[] reqCode, byte[] resCode, byte slaveAddress)
         {
-            ParseCommon(reqCode, resCode, slaveAddress, 0x81, 0x01);
+            ParseCommon(reqCode, resCode, slaveAddress, NTFConstants.FC_WRITE_DISPO, 0x01);
         }
 
         public static void ParseCopyDispoToEEPROM(byte[] reqCode, byte[] resCode, byte slaveAddress)
         {
-            ParseCommon(reqCode, resCode, slaveAddress, 0x61, 0x00);
+            ParseCommon(reqCode, resCode, slaveAddress, NTFConstants.FC_WRITE_COMMAND, 0x00);
         }
 
         public static void ParseCopyDispoFromEEPROM(byte[] reqCode, byte[] resCode, byte slaveAddress)
         {
-            ParseCommon(reqCode, resCode, slaveAddress, 0x62, 0x00);
+            ParseCommon(reqCode, resCode, slaveAddress, NTFConstants.FC_READ_COMMAND, 0x00);
         }
 
         public static Register ParseReadDigiPot(byte[] reqCode, byte[] resCode, byte slaveAddress)
         {
             // Reply must echo the sub code of the read request, so a reply for the other trimmer
             // or field is rejected.
-            CheckHeader(reqCode, resCode, slaveAddress, 0x62, reqCode[2]);
+            CheckHeader(reqCode, resCode, slaveAddress, NTFConstants.FC_READ_COMMAND, reqCode[2]);
             CheckCRC(reqCode, resCode);
 
             // Byte 6 is the setting itself, not a status, so no success value is checked.
@@ -344,12 +344,12 @@ namespace NTFMaster.Frame
 
         public static void ParseWriteDigiPot(byte[] reqCode, byte[] resCode, byte slaveAddress)
         {
-            ParseCommon(reqCode, resCode, slaveAddress, 0x61, 0x01);
+            ParseCommon(reqCode, resCode, slaveAddress, NTFConstants.FC_WRITE_COMMAND, 0x01);
         }
 
         public static void ParseSetNTFTimer(byte[] reqCode, byte[] resCode, byte slaveAddress)
         {
-            ParseCommon(reqCode, resCode, slaveAddress, 0x61, 0x01);
+            ParseCommon(reqCode, resCode, slaveAddress, NTFConstants.FC_WRITE_COMMAND, 0x01);
         }
     }
 }
