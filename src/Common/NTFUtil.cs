@@ -61,7 +61,7 @@ namespace NTFMaster.Common
                 int dat = res[i];
                 for (int j = 0; j < 8; j++)
                 {
-                    if ((byte)(dat & 0x01) == 0)
+                    if ((dat & 0x01) == 0)
                     {
                         data[dcnt] = false;
                     }

@@ -248,7 +248,7 @@ namespace NTFMaster.Frame
 
             // Log data always starts at address 0 of the log map, whatever address bytes 2 and 3
             // hold.
-            int startAdress = 0;
+            ushort startAdress = 0;
             ushort byteCount = NTFUtil.ToUshort(resCode[4], resCode[5]);
 
             if (resCode.Length != byteCount + NTFConstants.RESPONSE_LENGTH_BASE) throw new NTFApplicationException("illegal byte count", null, resCode);
@@ -257,7 +257,7 @@ namespace NTFMaster.Frame
 
             List<Register> ret = new List<Register>();
 
-            ushort byteAdress = (ushort)startAdress;
+            ushort byteAdress = startAdress;
             int dataOfsset = 0;
             while (dataOfsset != byteCount)
             {

@@ -168,8 +168,7 @@ namespace NTFMaster.Registers
         /// </summary>
         public DispoRegisters() : base(Enum.GetNames(typeof(DispoRegisterName)).Length)
         {
-            int space = Capacity;
-            AddRange(GenerateRegistersByIndex(0, space));
+            AddRange(GenerateRegistersByIndex(0, Capacity));
         }
 
         public int GetRegisterLength()

@@ -232,8 +232,7 @@ namespace NTFMaster.Registers
         /// </summary>
 		public FRomRegisters() : base(capacity: Enum.GetNames(typeof(FRomRegisterName)).Length)
 		{
-			int length = this.Capacity;
-			AddRange(GenerateRegistersByIndex(0, length));
+			AddRange(GenerateRegistersByIndex(0, Capacity));
         }
 
         /// <summary>

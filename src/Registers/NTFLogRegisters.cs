@@ -149,8 +149,7 @@ namespace NTFMaster.Registers
         /// </summary>
         public NTFLogRegisters() : base(Enum.GetNames(typeof(NTFLogRegisterName)).Length)
         {
-            int space = Capacity;
-            AddRange(GenerateRegistersByIndex(0, space));
+            AddRange(GenerateRegistersByIndex(0, Capacity));
         }
 
         public int GetRegisterLength()

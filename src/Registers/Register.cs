@@ -106,7 +106,6 @@ namespace NTFMaster.Registers
 				{
 					tmpByteValues[0] = Convert.ToByte(tmpData);
 				}
-                tmpByteValues = tmpByteValues.ToArray();
 				// Elements past the end of the buffer are not written.
 				SetByteValues(tmpByteValues, dstOffset: RegisterArrangement.LengthMap[typeof(T)] * i);
 			}
@@ -172,7 +171,6 @@ namespace NTFMaster.Registers
                 {
                     byte[] subset = new byte[typeLength];
                     Buffer.BlockCopy(byteValues, i * typeLength, subset, 0, typeLength);//8bit単位でコピー
-                    subset = subset.ToArray();
 
                     object dValue = new object();
 

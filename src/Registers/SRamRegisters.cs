@@ -199,8 +199,7 @@ namespace NTFMaster.Registers
         /// </summary>
         public SRamRegisters() : base(Enum.GetNames(typeof(SRamRegisterName)).Length)
         {
-            int space = Capacity;
-            AddRange(GenerateRegistersByIndex(0, space));
+            AddRange(GenerateRegistersByIndex(0, Capacity));
         }
 
         public int GetRegisterLength()
