@@ -9,7 +9,7 @@ using Xunit;
 namespace NTFMaster.Tests
 {
     /// <summary>
-    /// Each job goes request -> reply built as the unit sends it (header, data, CRC low byte
+    /// Each test goes request -> reply built as the unit sends it (header, data, CRC low byte
     /// first) -> parser.
     /// </summary>
     public class FrameTests
